@@ -1,0 +1,7 @@
+namespace CurvyPath
+{
+    public enum ADTYPE
+    {
+        NONE
+    }
+}

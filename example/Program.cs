@@ -76,24 +76,39 @@ namespace CurvyPath.Example
         private static void Print(Scene scene)
         {
             Console.WriteLine("achievements screen " + Shown(scene.achievementPanel));
-            for (int i = 1; i < scene.achievementRows.childCount; i++)
-            {
-                Transform row = scene.achievementRows.GetChild(i);
-                Console.WriteLine("  row " + i + ": " + Text(row, 0) + " | " + Text(row, 1) + " | " + Text(row, 2) + " | "
-                    + Colour(row.GetChild(0).GetComponent<Text>().color) + " | claim button " + Shown(row.GetChild(3).gameObject));
-            }
+            for (int i = 1; i < scene.achievementRows.childCount; i++) Console.WriteLine(AchievementRow(scene, i));
             Console.WriteLine("rank screen " + Shown(scene.rankPanel));
-            for (int i = 1; i < scene.rankRows.childCount; i++)
-            {
-                Transform row = scene.rankRows.GetChild(i);
-                Console.WriteLine("  row " + i + ": " + Label(row.GetChild(0).GetComponent<Image>(), row.GetChild(0).GetChild(0).GetComponent<Text>())
-                    + " | " + Text(row, 1) + " | " + Text(row, 2) + " | " + Colour(row.GetChild(1).GetComponent<Text>().color));
-            }
-            Console.WriteLine("my rank: " + Label(scene.rank.myrankIcon, scene.rank.myrankNum) + " | " + scene.rank.myname.text + " | " + scene.rank.myscore.text);
+            for (int i = 1; i < scene.rankRows.childCount; i++) Console.WriteLine(RankRow(scene, i));
+            Console.WriteLine(MyRank(scene));
             Console.WriteLine("coins " + PlayerPrefs.GetInt("COINS") + " | RELIFE " + PlayerPrefs.GetInt("RELIFE")
                 + " | character " + Scene.ShownCharacter + (PlayerPrefs.GetInt("CHARACTER_" + Scene.ShownCharacter) == 1 ? " unlocked" : " locked")
                 + " | game over " + Shown(scene.gameoverUI) + " | ball " + Shown(scene.ball));
             Console.WriteLine("android app received: " + string.Join("; ", scene.activity.calls));
+        }
+
+        /// <summary>
+        /// Name, info, value, the name's colour and the claim button.
+        /// </summary>
+        public static string AchievementRow(Scene scene, int i)
+        {
+            Transform row = scene.achievementRows.GetChild(i);
+            return "  row " + i + ": " + Text(row, 0) + " | " + Text(row, 1) + " | " + Text(row, 2) + " | "
+                + Colour(row.GetChild(0).GetComponent<Text>().color) + " | claim button " + Shown(row.GetChild(3).gameObject);
+        }
+
+        /// <summary>
+        /// Rank label, name, score and the name's colour.
+        /// </summary>
+        public static string RankRow(Scene scene, int i)
+        {
+            Transform row = scene.rankRows.GetChild(i);
+            return "  row " + i + ": " + Label(row.GetChild(0).GetComponent<Image>(), row.GetChild(0).GetChild(0).GetComponent<Text>())
+                + " | " + Text(row, 1) + " | " + Text(row, 2) + " | " + Colour(row.GetChild(1).GetComponent<Text>().color);
+        }
+
+        public static string MyRank(Scene scene)
+        {
+            return "my rank: " + Label(scene.rank.myrankIcon, scene.rank.myrankNum) + " | " + scene.rank.myname.text + " | " + scene.rank.myscore.text;
         }
 
         private static string Text(Transform row, int child)

@@ -9,7 +9,7 @@ namespace CurvyPath.Example
 {
     public static class Program
     {
-        private const string Events = "events: achieve N | claim N | score N | rank | close | android MSG";
+        private const string Events = "events: achieve N | claim N | score N | rank | close | click | android MSG";
 
         public static void Main(string[] args)
         {
@@ -66,6 +66,9 @@ namespace CurvyPath.Example
                     AchievementManager.Instance.HideAchievementUI();
                     RankManager.getInstance().HideRankUI();
                     return true;
+                case "click":
+                    RankManager.getInstance().ButtonClickSound();
+                    return true;
                 case "android":
                     PlatformControl.Instance.AndroidCallUnity(value);
                     return true;
@@ -82,7 +85,8 @@ namespace CurvyPath.Example
             Console.WriteLine(MyRank(scene));
             Console.WriteLine("coins " + PlayerPrefs.GetInt("COINS") + " | RELIFE " + PlayerPrefs.GetInt("RELIFE")
                 + " | character " + Scene.ShownCharacter + (PlayerPrefs.GetInt("CHARACTER_" + Scene.ShownCharacter) == 1 ? " unlocked" : " locked")
-                + " | game over " + Shown(scene.gameoverUI) + " | ball " + Shown(scene.ball));
+                + " | game over " + Shown(scene.gameoverUI) + " | ball " + Shown(scene.ball)
+                + " | click sound " + (scene.rankPanel.GetComponent<AudioSource>().isPlaying ? "playing" : "silent"));
             Console.WriteLine("android app received: " + string.Join("; ", scene.activity.calls));
         }
 

@@ -56,6 +56,7 @@ namespace CurvyPath.Example
             Child<Text>(rankRow.transform, "Name");
             Child<Text>(rankRow.transform, "Score");
             GameObject myRank = Child(rankPanel.transform, "MyRank");
+            rankPanel.AddComponent<AudioSource>();
             rank = rankPanel.AddComponent<RankManager>();
             rank.rankObj = rankRow;
             rank.viewPort = rankRows;

@@ -320,6 +320,7 @@ namespace CurvyPath
 
         public void ButtonClickSound()
         {
+            GetComponent<AudioSource>().Play();
         }
     }
 

@@ -97,6 +97,14 @@ namespace CurvyPath.Tests
         }
 
         [Fact]
+        public void ButtonClickPlaysThePanelsSound()
+        {
+            Load();
+            RankManager.getInstance().ButtonClickSound();
+            Assert.True(scene.rankPanel.GetComponent<AudioSource>().isPlaying);
+        }
+
+        [Fact]
         public void GetInstanceGivesTheScenesRankManager()
         {
             Load();

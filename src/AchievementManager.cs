@@ -92,7 +92,7 @@ namespace CurvyPath
                 GameObject go = Instantiate(achievementObj, viewPort, false);
                 go.name = "ACHIEVEMENT_" + i;
                 // Odd rows get a tinted background so rows alternate.
-                if (i % 2 != 0) go.GetComponent<Image>().color = new Color(255, 255, 215, 31);
+                if (i % 2 != 0) go.GetComponent<Image>().color = new Color(1f, 1f, 215 / 255f, 31 / 255f);
                 // State 1 turns child 3, the claim button, on.
                 if (PlayerPrefs.GetInt(go.name) == 1)
                 {

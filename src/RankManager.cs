@@ -144,7 +144,7 @@ namespace CurvyPath
                         }
 
                         //更新背景色
-                        if ((index + 1) % 2 != 0) viewPort.GetChild(index + 1).GetComponent<Image>().color = new Color(255, 255, 215, 31);
+                        if ((index + 1) % 2 != 0) viewPort.GetChild(index + 1).GetComponent<Image>().color = new Color(1f, 1f, 215 / 255f, 31 / 255f);
                         //更新排名UI
                         if (index < 3)
                         {
@@ -192,7 +192,7 @@ namespace CurvyPath
                             }
                         }
 
-                        if ((index + 1) % 2 != 0) viewPort.GetChild(index + 1).GetComponent<Image>().color = new Color(255, 255, 215, 31);
+                        if ((index + 1) % 2 != 0) viewPort.GetChild(index + 1).GetComponent<Image>().color = new Color(1f, 1f, 215 / 255f, 31 / 255f);
                         //更新排名UI
                         if (index < 3)
                         {
@@ -233,7 +233,7 @@ namespace CurvyPath
                 GameObject go = Instantiate(rankObj, viewPort, false);
                 go.name = "rankList_" + i;
                 //底色间隔设置 透明度0b11111
-                if (i % 2 != 0) go.GetComponent<Image>().color = new Color(255, 255, 215, 31);
+                if (i % 2 != 0) go.GetComponent<Image>().color = new Color(1f, 1f, 215 / 255f, 31 / 255f);
                 //设置排名 前三名替换成独特的背景
                 if (i < 4)
                 {

@@ -19,6 +19,7 @@ namespace CurvyPath.Tests
             Assert.Equal("  row 3: 得心应手 | 单局达到350分 | 100金币 | gray | claim button hidden", Program.AchievementRow(scene, 3));
             Assert.Equal("  row 17: 一月全勤 | 累积登录30天 | 200金币 | plain | claim button hidden", Program.AchievementRow(scene, 17));
             Assert.Equal(new Vector2(687, 60), scene.achievementRows.GetComponent<GridLayoutGroup>().cellSize);
+            Assert.Equal(new Color(1f, 1f, 215 / 255f, 31 / 255f), scene.achievementRows.GetChild(1).GetComponent<Image>().color);
         }
 
         [Fact]

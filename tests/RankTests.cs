@@ -33,6 +33,7 @@ namespace CurvyPath.Tests
             Assert.Equal("  row 9: 9 | 顽石@ | 697 | plain", rows[8]);
             Assert.Equal("  row 20: 20 | Moment° | 594 | plain", rows[19]);
             Assert.Equal(new Vector2(687, 90), scene.rankRows.GetComponent<GridLayoutGroup>().cellSize);
+            Assert.Equal(new Color(1f, 1f, 215 / 255f, 31 / 255f), scene.rankRows.GetChild(1).GetComponent<Image>().color);
         }
 
         [Fact]
@@ -67,6 +68,17 @@ namespace CurvyPath.Tests
             Assert.Equal("  row 19: 19 | 模范逗比 | 599 | plain", rows[18]);
             Assert.Equal("  row 20: 20 | Moment° | 594 | plain", rows[19]);
             Assert.Equal("my rank: 18 | 你的排名 | 600", Program.MyRank(scene));
+        }
+
+        [Fact]
+        public void ReopenTintsThePlayersRowOnAnOddPlace()
+        {
+            Load(500);
+            Reopen(620);
+            Assert.Equal(new Color(1f, 1f, 215 / 255f, 31 / 255f), scene.rankRows.GetChild(17).GetComponent<Image>().color);
+            Reopen(760);
+            Assert.Equal("  row 1: img_rank_1 | 你的排名 | 760 | yellow", Program.RankRow(scene, 1));
+            Assert.Equal(new Color(1f, 1f, 215 / 255f, 31 / 255f), scene.rankRows.GetChild(1).GetComponent<Image>().color);
         }
 
         [Fact]

@@ -30,7 +30,7 @@ namespace CurvyPath
 
         public AndroidJavaObject GetAndroidObject()
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
             return jo;
         }
@@ -41,7 +41,8 @@ namespace CurvyPath
         /// </summary>
         public void UnityCallAndroid(params object[] args)
         {
-            GetAndroidObject().Call("UnityCallAndroid", args[0].ToString(), args[1].ToString());
+            using AndroidJavaObject jo = GetAndroidObject();
+            jo.Call("UnityCallAndroid", args[0].ToString(), args[1].ToString());
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : System.IDisposable
     {
         /// <summary>
         /// Each call the app received, as "method(arg, arg)", in order.
@@ -15,9 +15,16 @@ namespace UnityEngine
         {
             calls.Add(methodName + "(" + string.Join(", ", args) + ")");
         }
+
+        /// <summary>
+        /// No Java reference is held here, so there is nothing to release.
+        /// </summary>
+        public void Dispose()
+        {
+        }
     }
 
-    public class AndroidJavaClass
+    public class AndroidJavaClass : AndroidJavaObject
     {
         private static readonly Dictionary<string, object> statics = new Dictionary<string, object>();
         private readonly string className;

@@ -167,6 +167,7 @@ namespace CurvyPath
                         viewPort.GetChild(index + 1).GetChild(2).GetComponent<Text>().text = score.ToString();
                         viewPort.GetChild(index + 1).GetChild(2).GetComponent<Text>().color = Color.yellow;
                     }
+                    else viewPort.GetChild(index + 1).GetChild(2).GetComponent<Text>().text = score.ToString();
                 }
                 else
                 {

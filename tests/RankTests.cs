@@ -56,6 +56,8 @@ namespace CurvyPath.Tests
             Assert.Equal("  row 4: 4 | 萌系大白 | 728 | plain", rows[3]);
             Assert.Equal("  row 8: 8 | ゝ早安 | 705 | plain", rows[7]);
             Assert.Equal("  row 9: 9 | 顽石@ | 697 | plain", rows[8]);
+            Reopen(750);
+            Assert.Equal("  row 2: img_rank_2 | 你的排名 | 750 | yellow", Program.RankRow(scene, 2));
         }
 
         [Fact]

@@ -31,8 +31,7 @@ namespace CurvyPath
         public AndroidJavaObject GetAndroidObject()
         {
             using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            return jo;
+            return jc.GetStatic<AndroidJavaObject>("currentActivity");
         }
 
         /// <summary>
@@ -84,8 +83,7 @@ namespace CurvyPath
                         {
                             // Counts granted revives in PlayerPrefs "RELIFE", for example 2
                             // becomes 3, before the player is revived.
-                            int index = PlayerPrefs.GetInt("RELIFE");
-                            PlayerPrefs.SetInt("RELIFE", ++index);
+                            PlayerPrefs.SetInt("RELIFE", PlayerPrefs.GetInt("RELIFE") + 1);
                             PlayerBallController.Instance.DieAd(true);
                         }
                         break;

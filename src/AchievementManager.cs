@@ -49,7 +49,7 @@ namespace CurvyPath
             200
         };
 
-        private bool isFirst;
+        private bool rowsBuilt;
 
         public static AchievementManager Instance { get; set; }
 
@@ -86,7 +86,7 @@ namespace CurvyPath
         /// </summary>
         public void InitAchievement(int count)
         {
-            isFirst = true;
+            rowsBuilt = true;
             for (int i = 1; i <= count; i ++)
             {
                 GameObject go = Instantiate(achievementObj, viewPort, false);
@@ -121,9 +121,9 @@ namespace CurvyPath
         public void AchievementUpdate(int _index)
         {
             PlayerPrefs.SetInt("ACHIEVEMENT_" + _index, 1);
-            // isFirst is set only once the rows have been built. Before that, only the PlayerPrefs
+            // rowsBuilt is set when InitAchievement builds the rows. Before that, only the PlayerPrefs
             // state is written.
-            if (isFirst)
+            if (rowsBuilt)
             {
                 viewPort.GetChild(_index).GetChild(0).GetComponent<Text>().color = Color.yellow;
                 viewPort.GetChild(_index).GetChild(1).GetComponent<Text>().color = Color.yellow;

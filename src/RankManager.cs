@@ -225,7 +225,7 @@ namespace CurvyPath
 
         public void InitRankInfo(int rankCount)
         {
-            bool valueFlag = true;
+            bool playerRowPending = true;
             // Once the player's row is placed, later rows show the previous fixed entry (i-2). The
             // last fixed entry drops off, so the board stays at 20.
             for (int i = 1; i <= rankCount; i++)
@@ -248,7 +248,7 @@ namespace CurvyPath
                     go.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = i.ToString();
                 }
                 //设置排名者名字 分数 以自己的分数计算排名值
-                if(playerScore[i - 1] <= score && valueFlag)
+                if(playerScore[i - 1] <= score && playerRowPending)
                 {
                     rankValue = i;
                     if (rankValue >= 4) go.transform.GetChild(0).GetChild(0).GetComponent<Text>().color = Color.yellow;
@@ -257,9 +257,9 @@ namespace CurvyPath
                     go.transform.GetChild(2).GetComponent<Text>().color = Color.yellow;
                     go.transform.GetChild(2).GetComponent<Text>().text = score.ToString();
                     entryScore = score;
-                    valueFlag = false;
+                    playerRowPending = false;
                 }
-                else if(!valueFlag){
+                else if(!playerRowPending){
                     go.transform.GetChild(1).GetComponent<Text>().text = playerName[i - 2];
                     go.transform.GetChild(2).GetComponent<Text>().text = playerScore[i - 2].ToString();
                     entryScore = playerScore[i - 2];
